@@ -19,9 +19,9 @@ public class JobTests
     static void Play() => Engine.Run(3.02f);
     static void Do(params string[] lines) { foreach (var line in lines) Commands.Do(line); }
 
-    static void GetIn()
+    static void GetIn(string load = "car")
     {
-        Do("car", "wait 3.02", "touch Man CarDoor", "wait 0.02", "tap " + GetInPoint, "wait 0.04");
+        Do(load, "wait 3.02", "touch Man CarDoor", "wait 0.02", "tap " + GetInPoint, "wait 0.04");
     }
 
     [Fact]
@@ -93,7 +93,7 @@ public class JobTests
         Do("ball", "wait 3.02", "touch Ball Bomb", "wait 0.02");
         Assert.True(Shown("Explosion") && Shown("LosePanel"));
         Assert.Equal("orcdead", Clip("Ball"));
-        Assert.NotEqual(-0f, O("Camera").transform.position.x);
+        Assert.NotEqual(0f, O("Camera").transform.position.x);
         Do("leave Ball Bomb", "touch Ball Bomb", "wait 3.02");
         Assert.Empty(Engine.objects.Where(o => o.name == "Explosion"));
         Assert.Equal(new Vector3(0, 10, -10), O("Camera").transform.position);
@@ -203,11 +203,11 @@ public class JobTests
     public void W4_ReachingTheTargetsWins()
     {
         LoadStage.level8go = 0;
-        GetIn();
-        Do("car 7", "wait 3.02", "reach", "wait 0.04");
+        GetIn("car 7");
+        Do("reach", "wait 0.04");
         Assert.True(Shown("WinPanel"));
         Assert.Equal(1, LoadStage.level8go);
-        Assert.False(An.GetCar || An.InOk || An.OpenD);
+        Assert.False(An.GetCar || An.OutOk || An.OpenD);
         Do("wait 2.1");
         Assert.Equal(0.1f, O("Man").transform.position.y);
         Assert.Equal("Win", Clip("Man"));
