@@ -127,7 +127,8 @@ public static class Stages
 
 public static class Commands
 {
-    static GameObject Named(string name) =>
+    /// <summary>An object of the loaded scene by name, shown or hidden.</summary>
+    public static GameObject Named(string name) =>
         Engine.objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("unknown name: " + name);
 
     /// <summary>Carries out one command; an unknown command or name is said and skipped.</summary>

@@ -10,13 +10,13 @@ using Xunit;
 public class JobTests
 {
     const string GetInPoint = "1120 600", PausePoint = "1216 60";
+    const string PauseOnly = "buttons: (1168,15,96,90)", GetInAndPause = "buttons: (992,525,256,150) (1168,15,96,90)";
 
-    static GameObject O(string name) => Engine.objects.First(o => o.name == name);
+    static GameObject O(string name) => Commands.Named(name);
     static bool Shown(string name) => O(name).activeInHierarchy;
     static int Count(string line) => Engine.log.Count(l => l == line);
     static string Buttons => Engine.log.Last(l => l.StartsWith("buttons:"));
     static string Clip(string name) => O(name).GetComponent<Animation>().clip;
-    static void Play() => Engine.Run(3.02f);
     static void Do(params string[] lines) { foreach (var line in lines) Commands.Do(line); }
 
     static void GetIn(string load = "car")
@@ -161,10 +161,10 @@ public class JobTests
         Assert.Equal(1, Count("CarDoor sound DoorSound"));
         Assert.Equal("In", Clip("Man"));
         Assert.True(Shown("FowardGui") && Shown("Street") && Shown("Gear") && !Shown("ManC"));
-        Assert.Equal("buttons: (1168,15,96,90)", Buttons);
+        Assert.Equal(PauseOnly, Buttons);
         Do("wait 2");
         Assert.False(O("CarDoor").GetComponent<Collider>().enabled);
-        Assert.Equal("buttons: (992,525,256,150) (1168,15,96,90)", Buttons);
+        Assert.Equal(GetInAndPause, Buttons);
         Do("wait 2.9");
         Assert.True(Shown("Car01"));
         Do("wait 0.1");
@@ -175,11 +175,11 @@ public class JobTests
     public void TheGetInButtonShowsOnlyInsideTheDoorsTrigger()
     {
         Do("car", "wait 3.02");
-        Assert.Equal("buttons: (1168,15,96,90)", Buttons);
+        Assert.Equal(PauseOnly, Buttons);
         Do("touch Man CarDoor", "wait 0.02");
-        Assert.Equal("buttons: (992,525,256,150) (1168,15,96,90)", Buttons);
+        Assert.Equal(GetInAndPause, Buttons);
         Do("leave Man CarDoor", "wait 0.02", "tap " + GetInPoint, "wait 0.02");
-        Assert.Equal("buttons: (1168,15,96,90)", Buttons);
+        Assert.Equal(PauseOnly, Buttons);
         Assert.False(An.GetCar);
     }
 
@@ -194,9 +194,9 @@ public class JobTests
         Assert.Equal("Out", Clip("Man"));
         Do("wait 1.9");
         Assert.Equal(2, Count("CarDoor sound DoorSound"));
-        Assert.Equal("buttons: (1168,15,96,90)", Buttons);
+        Assert.Equal(PauseOnly, Buttons);
         Do("wait 0.1");
-        Assert.Equal("buttons: (992,525,256,150) (1168,15,96,90)", Buttons);
+        Assert.Equal(GetInAndPause, Buttons);
     }
 
     [Fact]
@@ -223,7 +223,7 @@ public class JobTests
         Assert.True(Shown("LosePanel"));
         Do("wait 1");
         Assert.Equal(1, Count("Man sound BoSound"));
-        Assert.Equal("buttons: (1168,15,96,90)", Buttons);
+        Assert.Equal(PauseOnly, Buttons);
     }
 
     [Fact]
@@ -235,7 +235,7 @@ public class JobTests
         Assert.True(Shown("TimeOverPanel"));
         Do("wait 1");
         Assert.Equal(1, Count("Man sound NoSound"));
-        Assert.Equal("buttons: (1168,15,96,90)", Buttons);
+        Assert.Equal(PauseOnly, Buttons);
     }
 
     [Fact]

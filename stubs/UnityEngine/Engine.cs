@@ -264,7 +264,7 @@ namespace UnityEngine
                 if (Touching(a, b)) Contact("OnTriggerStay", a, b);
             Each("Update");
             foreach (var r in routines.ToList())
-                if (r.wake <= Time.time + 0.001f && r.owner.gameObject.activeInHierarchy && routines.Remove(r))
+                if (Due(r.wake) && r.owner.gameObject.activeInHierarchy && routines.Remove(r))
                     Step(r.owner, r.routine);
             drawn.Clear();
             foreach (var b in Live()) { GUIUtility.ScaleAroundPivot(new Vector2(1, 1), Vector2.zero); Call(b, "OnGUI"); }
@@ -272,7 +272,7 @@ namespace UnityEngine
             var now = drawn.Count == 0 ? "none" : string.Join(" ", drawn);
             if (now != buttons) Log("buttons: " + (buttons = now));
             foreach (var o in objects.Where(o => o.activeInHierarchy)) o.GetComponent<Animation>()?.Report();
-            foreach (var d in destroys.Where(d => d.at <= Time.time + 0.001f).ToList())
+            foreach (var d in destroys.Where(d => Due(d.at)).ToList())
             {
                 destroys.Remove(d);
                 Drop(d.obj);
@@ -310,6 +310,8 @@ namespace UnityEngine
             if (routine.MoveNext())
                 routines.Add((owner, routine, Time.time + (routine.Current is WaitForSeconds w ? w.seconds : Time.deltaTime)));
         }
+
+        static bool Due(float at) => at <= Time.time + 0.001f;
 
         static List<MonoBehaviour> Live() =>
             objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
