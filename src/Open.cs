@@ -16,8 +16,8 @@ public class Open : MonoBehaviour {
 	
 	public void Update () 
 	{
-		// DoorBusy latches; the collider goes off two seconds after unlocking and back on at once
-		// when locked again.
+		// DoorBusy latches; the collider goes off two seconds after unlocking, unless locked again
+		// by then, and back on at once when locked again.
 		if ( An.DoorUnlocked == true && DoorBusy == false)
 		{
 		DoorBusy = true;
@@ -41,7 +41,7 @@ public class Open : MonoBehaviour {
 			print("OK");
 			
 			// OpenD is consumed here, so each button press opens the door once; three seconds
-			// later the car swaps.
+			// later the car swaps, unless locked again by then.
 			if ( An.OpenD == true && An.OutAn == false)
 			{
 				print("OOOOOOOOOOOOOOOOOOO");
@@ -84,12 +84,14 @@ public class Open : MonoBehaviour {
 	public  IEnumerator WaitCar()
        {
        yield return new WaitForSeconds(3);
+       if ( An.DoorUnlocked == true )
       SendMessageUpwards("ApplyDamage",true);
 		}
 		
 		public IEnumerator DisableColliderDelayed()
        {
        yield return new WaitForSeconds(2);
+       	if ( An.DoorUnlocked == true )
        	collider.enabled = false;
 	   }
 	

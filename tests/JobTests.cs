@@ -197,6 +197,10 @@ public class JobTests
         Assert.Equal(PauseOnly, Buttons);
         Do("wait 0.1");
         Assert.Equal(GetInAndPause, Buttons);
+        // In again and out on the first frame the exit button answers: the trigger and the first car stay.
+        Do("tap " + GetInPoint, "wait 2", "tap " + GetInPoint, "wait 3.1");
+        Assert.True(O("CarDoor").GetComponent<Collider>().enabled);
+        Assert.True(Shown("Car01") && !Shown("Car02"));
     }
 
     [Fact]
