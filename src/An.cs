@@ -256,14 +256,12 @@ public GameObject TimeOverObject;
 
       public void OnGUI ()
     {
-        // a is just true, so "== a" is the same as "== true".
-        bool a = true;
         //matrixを更新
         GUIUtility.ScaleAroundPivot (scale, Vector2.zero);
         
      // Get-in button: only while the player stands in the door trigger (InOk, set by Open) and is
      // not already in or leaving the car.
-     if (InOk == a && OutOk == false && Outt == false && Win == false && Hbar.TimeOver == false && Crack.CrackOver == false )
+     if (InOk == true && OutOk == false && Outt == false && Win == false && Hbar.TimeOver == false && Crack.CrackOver == false )
         {
         GUI.skin = StartSkin;
       // ここから下に描く
@@ -287,7 +285,7 @@ public GameObject TimeOverObject;
         
     // Exit button waits for ExitOk, so it cannot be pressed in the first two seconds after getting
     // in.
-    if (OutOk == a && ExitOk == a && Win == false && Hbar.TimeOver == false && Crack.CrackOver == false)
+    if (OutOk == true && ExitOk == true && Win == false && Hbar.TimeOver == false && Crack.CrackOver == false)
         {
         	GUI.skin = StartSkin2;
       if(GUI.Button(new Rect( Button1Pos.x - Button1Size.x / 2,
@@ -322,9 +320,8 @@ public GameObject TimeOverObject;
        // Two seconds after the win, y is set to 0.1 and x and z are kept.
        yield return new WaitForSeconds(2);
        
-       float k = 0.1f;
 		Vector3 a = transform.position;
-        a.y = k;
+        a.y = 0.1f;
 	    transform.position = a;
 		}
 		
