@@ -34,8 +34,8 @@ public class Open : MonoBehaviour {
 	/// <summary>
 	/// InOk is set on every physics step the player stays inside and cleared on exit.
 	/// </summary>
-	public void OnTriggerStay(Collider dor) {
-		if(dor.tag=="Player" ) {
+	public void OnTriggerStay(Collider c) {
+		if(c.tag=="Player" ) {
 			
 			An.InOk = true;
 			print("OK");
@@ -71,8 +71,8 @@ public class Open : MonoBehaviour {
 		
 	}
 	
-	public void OnTriggerExit(Collider dor) {
-		if(dor.tag=="Player" ) {
+	public void OnTriggerExit(Collider c) {
+		if(c.tag=="Player" ) {
 			
 			An.InOk = false;
 		}
