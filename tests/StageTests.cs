@@ -6,8 +6,8 @@ using Xunit;
 // The engine's state is static: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of ../shared/JOBS.md, then the rules they rest on, on the stages the example builds.</summary>
-public class JobTests
+/// <summary>One test for each thing the stages do, then the rules they rest on, on the stages the example builds.</summary>
+public class StageTests
 {
     const string GetInPoint = "1120 600", PausePoint = "1216 60";
     const string PauseOnly = "buttons: (1168,15,96,90)", GetInAndPause = "buttons: (992,525,256,150) (1168,15,96,90)";
@@ -25,7 +25,7 @@ public class JobTests
     }
 
     [Fact]
-    public void R1_TiltPushesOnlyOncePlayHasStarted()
+    public void TiltPushesOnlyOncePlayHasStarted()
     {
         Do("ball", "tilt 0.2 -0.4", "wait 2");
         Assert.Equal(Vector3.zero, O("Ball").GetComponent<Rigidbody>().velocity);
@@ -48,7 +48,7 @@ public class JobTests
     }
 
     [Fact]
-    public void R2_KeysAreCountedAndCollectedOnce()
+    public void KeysAreCountedAndCollectedOnce()
     {
         Do("ball", "wait 0.02");
         Assert.StartsWith("buttons: 2/0(", Buttons);
@@ -60,7 +60,7 @@ public class JobTests
     }
 
     [Fact]
-    public void R3_DoorOpensOnceEveryKeyIsCollectedAndPlayHasStarted()
+    public void DoorOpensOnceEveryKeyIsCollectedAndPlayHasStarted()
     {
         Do("ball", "wait 0.02", "touch Ball Key1", "wait 3.1");
         Assert.False(O("Door").GetComponent<Door>().DoorOpen);
@@ -72,7 +72,7 @@ public class JobTests
     }
 
     [Fact]
-    public void R4_GoalWinsOnceAndUnlocksTheNextStage()
+    public void GoalWinsOnceAndUnlocksTheNextStage()
     {
         LoadStage.level4go = 0;
         Do("ball 3", "wait 3.02", "touch Ball Goal", "wait 0.04");
@@ -88,7 +88,7 @@ public class JobTests
     }
 
     [Fact]
-    public void R5_BombLosesOnceShakesTheCameraAndClearsTheExplosion()
+    public void BombLosesOnceShakesTheCameraAndClearsTheExplosion()
     {
         Do("ball", "wait 3.02", "touch Ball Bomb", "wait 0.02");
         Assert.True(Shown("Explosion") && Shown("LosePanel"));
@@ -103,7 +103,7 @@ public class JobTests
     }
 
     [Fact]
-    public void R6_TimeOverPutsTheOrcToSleepOnce()
+    public void TimeOverPutsTheOrcToSleepOnce()
     {
         Do("ball");
         O("TimeBar").GetComponent<Hbar>().Seconds = 1;
@@ -117,7 +117,7 @@ public class JobTests
     }
 
     [Fact]
-    public void R7_TheOrcSleepsAndTheLaserBlinks()
+    public void TheOrcSleepsAndTheLaserBlinks()
     {
         Do("ball", "wait 1");
         Assert.True(O("Orc").GetComponent<Animation>().IsPlaying("orcsleep"));
@@ -129,7 +129,7 @@ public class JobTests
     }
 
     [Fact]
-    public void W1_TheStickWalksAndRunsOncePlayHasStarted()
+    public void TheStickWalksAndRunsOncePlayHasStarted()
     {
         Do("car", "stick 0 0.5", "wait 1");
         Assert.Equal("IDLE", Clip("Man"));
@@ -154,7 +154,7 @@ public class JobTests
     }
 
     [Fact]
-    public void W2_GettingInOpensTheDoorAndSwapsTheCar()
+    public void GettingInOpensTheDoorAndSwapsTheCar()
     {
         GetIn();
         Assert.Equal("Open", Clip("CarDoor"));
@@ -184,7 +184,7 @@ public class JobTests
     }
 
     [Fact]
-    public void W3_GettingOutBringsTheManBack()
+    public void GettingOutBringsTheManBack()
     {
         GetIn();
         Do("wait 5", "tap " + GetInPoint, "wait 0.06");
@@ -204,7 +204,7 @@ public class JobTests
     }
 
     [Fact]
-    public void W4_ReachingTheTargetsWins()
+    public void ReachingTheTargetsWins()
     {
         LoadStage.level8go = 0;
         GetIn("car 7");
@@ -219,7 +219,7 @@ public class JobTests
     }
 
     [Fact]
-    public void W5_TheCrackLosesThreeSecondsLater()
+    public void TheCrackLosesThreeSecondsLater()
     {
         Do("car", "wait 3.02", "touch Man CarDoor", "touch Man Rock", "wait 2.9");
         Assert.False(Shown("LosePanel"));
@@ -231,7 +231,7 @@ public class JobTests
     }
 
     [Fact]
-    public void W6_TimeOverOnTheWalkingStage()
+    public void TimeOverOnTheWalkingStage()
     {
         Do("car", "touch Man CarDoor");
         O("TimeBar").GetComponent<Hbar>().Seconds = 1;
@@ -243,7 +243,7 @@ public class JobTests
     }
 
     [Fact]
-    public void L1_EachStageUnlocksTheNextUpToForty()
+    public void EachStageUnlocksTheNextUpToForty()
     {
         Do("car");
         foreach (Action levelGo in new Action[] { O("Man").GetComponent<An>().LevelGo, new GameObject("Ball").AddComponent<Ball>().LevelGo })
